@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.AI;
@@ -26,7 +27,9 @@ public class AICreator : MonoBehaviour
 	public bool isAlertLevelFail;
 
 	public float _fDelayToCreate;
+	public float _fAlertDistance = 15f;
 	bool isScalePlayer;
+	Transform _Character;
 
 	void Awake()
 	{
@@ -46,6 +49,7 @@ public class AICreator : MonoBehaviour
 		if (isScalePlayer) {
 			tempObj.transform.localScale = Vector3.one * 1.25f;
 		}
+		_Character = tempObj.transform;
 		tempObj.GetComponent<AIHandler> ().SetDataInStart (this);
 		if (isTarget) {
 			GameManager._instance._Enemies.Add (tempObj.transform);
@@ -54,7 +58,17 @@ public class AICreator : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Sent when this creator's character dies: the living characters near it are alerted.
+	/// </summary>
 	void CheckAllNearByCharactersAndRun()
 	{
+		List<Transform> characters = new List<Transform> (GameManager._instance._Enemies);
+		characters.AddRange (GameManager._instance._Civilians);
+		foreach (Transform character in characters) {
+			if (Vector3.Distance (character.position, _Character.position) <= _fAlertDistance) {
+				character.SendMessage ("OnAlert");
+			}
+		}
 	}
 }

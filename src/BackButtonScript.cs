@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Kept across scene loads. Update and the back handler are empty.
+/// Kept across scene loads. The back key closes the store when it is open and quits otherwise.
 /// </summary>
 public class BackButtonScript : MonoBehaviour {
 
@@ -12,9 +12,12 @@ public class BackButtonScript : MonoBehaviour {
 
 	void Update ()
 	{
+		if (Input.GetKeyDown(KeyCode.Escape)) OnBackButtonClick();
 	}
 
 	void OnBackButtonClick ()
 	{
+		if (CommonUIHandler.Instance.obj_Store.activeSelf) CommonUIHandler.Instance.CloseStorePage();
+		else Application.Quit();
 	}
 }

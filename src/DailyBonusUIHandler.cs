@@ -136,6 +136,6 @@ public class DailyBonusUIHandler : MonoBehaviour {
     }
     public void OnCloseClick()
     {
-
+		StartCoroutine(GetComponent<PopUpAnimationHandler>().ExitAnimation());
     }
 }

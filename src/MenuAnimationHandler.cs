@@ -45,9 +45,9 @@ public class MenuAnimationHandler : MonoBehaviour {
 
         yield return new WaitForSeconds(0.15f);
 
-        // NONE leaves the current game state untouched, so the entry can be replayed without a
+        // None leaves the current game state untouched, so the entry can be replayed without a
         // state change.
-        if (mState != eGameState.NONE)
+        if (mState != eGameState.None)
         {
             StaticVariables.mGameState = mState;
         }

@@ -28,25 +28,27 @@ public class ShopHandler : MonoBehaviour
 	bool isTouch = true;
 
 	/// <summary>
-	/// Whatever iSelectedPage holds, this always shows the Store panel and its selected tab, with
-	/// every unselected tab hidden. It also re-enables input.
+	/// Shows the page of iSelectedPage with its selected tab and the other two tabs unselected,
+	/// fills that page's labels and sets Prev/Next. It also re-enables input.
 	/// </summary>
 	public void SetSelectedPage () 
 	{
-		obj_Store.SetActive(false);
-		obj_Cash.SetActive(false);
-		obj_Gem.SetActive(false);
+		obj_Store.SetActive(iSelectedPage == 1);
+		obj_Cash.SetActive(iSelectedPage == 2);
+		obj_Gem.SetActive(iSelectedPage == 3);
 
-		obj_StoreSelected.SetActive(false);
-		obj_CashSelected.SetActive(false);
-		obj_GemsSelected.SetActive(false);
+		obj_StoreSelected.SetActive(iSelectedPage == 1);
+		obj_CashSelected.SetActive(iSelectedPage == 2);
+		obj_GemsSelected.SetActive(iSelectedPage == 3);
 
-		obj_StoreUnselected.SetActive(false);
-		obj_CashUnselected.SetActive(false);
-		obj_GemsUnselected.SetActive(false);
+		obj_StoreUnselected.SetActive(iSelectedPage != 1);
+		obj_CashUnselected.SetActive(iSelectedPage != 2);
+		obj_GemsUnselected.SetActive(iSelectedPage != 3);
 
-		obj_StoreSelected.SetActive(true);
-		obj_Store.SetActive(true);
+		if (iSelectedPage == 1) SetData_Store();
+		else if (iSelectedPage == 2) SetData_Cash();
+		else SetData_Gem();
+		CheckForNextPrev();
 
 		isTouch = true;
 	}
@@ -90,7 +92,8 @@ public class ShopHandler : MonoBehaviour
 	}
 
 	void OnPrev(){
-		// At the lower bound input is not re-enabled, because SetSelectedPage is skipped.
+		// At the lower bound SetSelectedPage is skipped, so input is re-enabled here.
+		isTouch = true;
 		if (iSelectedPage <= 1)
 			return;
 		--iSelectedPage;
@@ -98,7 +101,8 @@ public class ShopHandler : MonoBehaviour
 	}
 
 	void OnNext(){
-		// Same as OnPrev: at page 2 the lock stays on.
+		// Same as OnPrev, at page 2.
+		isTouch = true;
 		if (iSelectedPage >= 2)
 			return;
 		++iSelectedPage;

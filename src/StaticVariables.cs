@@ -108,5 +108,26 @@ public static class StaticVariables
 			PlayerPrefs.SetInt(str_SoundStatus,value);
 		}
 	}
-	
+
+	//SCENES
+	// A level is played in the gameplay scene whose list holds it.
+	public static List<int> GetSceneLevels(int level)
+	{
+		if (_Scene1_Levels.Contains(level)) return _Scene1_Levels;
+		if (_Scene2_Levels.Contains(level)) return _Scene2_Levels;
+		return _Scene3_Levels;
+	}
+
+	public static string GetSceneName(int level)
+	{
+		List<int> levels = GetSceneLevels(level);
+		return "GamePlay" + (levels == _Scene1_Levels ? 1 : levels == _Scene2_Levels ? 2 : 3);
+	}
+
+	// The loading page loads str_SceneToLoad.
+	public static void LoadThroughLoadingPage(string sceneName)
+	{
+		str_SceneToLoad = sceneName;
+		UnityEngine.SceneManagement.SceneManager.LoadScene("LoadingScene");
+	}
 }

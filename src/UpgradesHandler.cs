@@ -52,10 +52,9 @@ public class UpgradesHandler : MonoBehaviour {
 
 	void Update(){
 		// The flag is a string that is reset once it has been handled, so an external "unlock all"
-		// request refreshes this screen only once. Only the currently selected gun's flag is set
-		// here.
+		// request refreshes this screen only once. Every gun's flag is set here.
 		if (StaticVariables.Unlockallguns == "true") {
-			SetUnlockData ();
+			StaticVariables.strUnlockedGun = StaticVariables.str_UnlockedGunREF;
 			SetSelectedGun ();
 			StaticVariables.Unlockallguns="false";
 		}
