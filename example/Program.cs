@@ -11,6 +11,8 @@ using UnityEngine.UI;
 
 public static class Game
 {
+	static string scene;
+
 	// dotnet run --project example -- [prefs file] < commands
 	public static void Main(string[] args)
 	{
@@ -27,6 +29,13 @@ public static class Game
 		Scenes.Register();
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Splash");
 		Engine.Frame();
+		ShowScene();
+	}
+
+	static void ShowScene()
+	{
+		string now = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+		if (now != scene) Console.WriteLine("scene: " + (scene = now));
 	}
 
 	public static void Run(string line)
@@ -46,6 +55,7 @@ public static class Game
 			else throw new ArgumentException("unknown command: " + line);
 		}
 		catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+		ShowScene();
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -90,6 +90,10 @@ public class GamePlayTests : GameTest
 		Assert.Equal(2, StaticVariables.iUnlockLevels);
 
 		gun.currentammo = 0;
+		UIHandler.Instance.freebullet = true;
+		Run("wait 0.1");
+		Assert.False(gun.isreloading);
+		UIHandler.Instance.freebullet = false;
 		Run("wait 0.1");
 		Assert.True(gun.isreloading);
 		Assert.Equal(20, gun.currentammo);
@@ -145,17 +149,20 @@ public class GamePlayTests : GameTest
 		WaitForScene("MenuScene");
 	}
 
-	[Fact]
-	public void AnAlertedTargetThatEscapesFailsTheLevel()
+	// The target shoots the nearest civilian, which alerts it: it runs away, or it attacks.
+	[Theory]
+	[InlineData(3, eANIMATIONSTATE.Run, "The target escaped")]
+	[InlineData(6, eANIMATIONSTATE.ShootPlayer, "你死了. . ! !")]
+	public void AnAlertedTargetEscapesOrAttacksAndTheLevelFails(int level, eANIMATIONSTATE state, string reason)
 	{
-		StartLevel(3);
+		StartLevel(level);
 		Run("wait 6");
 		Assert.Single(Manager._Civilians);
 		Assert.Null(Find("_LevelFail"));
-		Assert.Equal(eANIMATIONSTATE.Run, Manager._Enemies[0].GetComponent<AIAnimationHandler>().mAnimState);
+		Assert.Equal(state, Manager._Enemies[0].GetComponent<AIAnimationHandler>().mAnimState);
 		Run("wait 11");
 		Assert.NotNull(Find("_LevelFail"));
-		Assert.Equal("The target escaped", Text("txt_DeathReason"));
+		Assert.Equal(reason, Text("txt_DeathReason"));
 	}
 
 	[Fact]
