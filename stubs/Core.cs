@@ -19,8 +19,6 @@ namespace UnityEngine
 			set { if (this is Component c) c.gameObject.name = value; else _name = value; }
 		}
 
-		public override string ToString() { return name; }
-
 		public static bool operator ==(Object a, Object b)
 		{
 			bool aNull = (object)a == null || a.destroyed, bNull = (object)b == null || b.destroyed;
@@ -122,7 +120,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static bool Quit;
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		// A template that takes no part in the frame loop, for Instantiate.
 		public static GameObject Prefab(GameObject go)
@@ -71,12 +70,11 @@ namespace UnityEngine
 			Behaviour[] list = all.Where(g => g.live && g.activeInHierarchy).SelectMany(g => g.GetComponents<Behaviour>()).ToArray();
 			foreach (Behaviour b in list)
 				if (!b.started && b.enabledState && !b.destroyed) { b.started = true; Call(b, "Start", null, false); }
-			foreach (string step in new[] { "FixedUpdate", "Update", "", "LateUpdate" })
-			{
-				if (step == "") { RunTimers(); RunRoutines(); continue; }
-				foreach (Behaviour b in list)
-					if (b.started && b.enabledState && !b.destroyed) Call(b, step, null, false);
-			}
+			Each(list, "FixedUpdate");
+			Each(list, "Update");
+			RunTimers();
+			RunRoutines();
+			Each(list, "LateUpdate");
 			pressed.Clear();
 			foreach (AsyncOperation op in loads.ToArray())
 			{
@@ -89,6 +87,12 @@ namespace UnityEngine
 				toDestroy.RemoveAt(0);
 				DestroyNow(o);
 			}
+		}
+
+		static void Each(Behaviour[] list, string step)
+		{
+			foreach (Behaviour b in list)
+				if (b.started && b.enabledState && !b.destroyed) Call(b, step, null, false);
 		}
 
 		static void LoadNow()
@@ -294,14 +298,13 @@ namespace UnityEngine
 			{
 				string[] p = line.Split('\t', 3);
 				if (p.Length < 3) continue;
-				PlayerPrefs.values[p[1]] = p[0] == "i" ? int.Parse(p[2]) : p[0] == "f" ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : (object)p[2];
+				PlayerPrefs.values[p[1]] = p[0] == "i" ? int.Parse(p[2]) : (object)p[2];
 			}
 		}
 
 		public static void SavePrefs(string path)
 		{
-			File.WriteAllLines(path, PlayerPrefs.values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + kv.Key + "\t"
-				+ (kv.Value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : kv.Value)));
+			File.WriteAllLines(path, PlayerPrefs.values.Select(kv => (kv.Value is int ? "i" : "s") + "\t" + kv.Key + "\t" + kv.Value));
 		}
 	}
 
@@ -313,7 +316,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, F }
+	public enum KeyCode { Escape, F }
 
 	public static class Input
 	{
@@ -326,10 +329,8 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 	}

@@ -37,7 +37,6 @@ namespace UnityEngine
 			float m = d.magnitude;
 			return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
 		}
-		public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }
 	}
 #pragma warning restore CS0660, CS0661
 
@@ -114,8 +113,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-		public static void InitState(int seed) { random = new System.Random(seed); }
+		static readonly System.Random random = new System.Random();
 		// The int version leaves out max.
 		public static int Range(int min, int max) { return max > min ? random.Next(min, max) : min; }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }

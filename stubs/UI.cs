@@ -31,7 +31,6 @@ namespace UnityEngine.EventSystems
 {
 	public class PointerEventData
 	{
-		public Vector3 position;
 	}
 
 	public interface IPointerDownHandler
