@@ -56,10 +56,10 @@ public static class Scenes
 		return c;
 	}
 
-	static T[] Children<T>(GameObject parent, string name, int count, bool active = true) where T : Component
+	static T[] Children<T>(GameObject parent, string name, int count) where T : Component
 	{
 		var list = new T[count];
-		for (int i = 0; i < count; i++) list[i] = Add<T>(Child(parent, name + (i + 1), active));
+		for (int i = 0; i < count; i++) list[i] = Add<T>(Child(parent, name + (i + 1)));
 		return list;
 	}
 
@@ -234,7 +234,9 @@ public static class Scenes
 		var zoom = new GameObject("ZoomSlider").AddComponent<ZoomSlider>();
 		zoom.MySlider = zoom.gameObject.AddComponent<Slider>();
 
-		new GameObject("BulletCamera").AddComponent<Camera>().gameObject.AddComponent<CameraSmoothFollow>().GetComponent<Camera>().enabled = false;
+		var bulletCamera = new GameObject("BulletCamera");
+		bulletCamera.AddComponent<Camera>().enabled = false;
+		bulletCamera.AddComponent<CameraSmoothFollow>();
 	}
 
 	// A target and two civilians, each with a start point and a path.
