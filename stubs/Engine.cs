@@ -225,7 +225,6 @@ namespace UnityEngine
 			var copy = new GameObject(source.name) { active = source.active, tag = source.tag };
 			map[source] = copy;
 			map[source.transform] = copy.transform;
-			copy.transform.localRotation = source.transform.localRotation;
 			copy.transform.localScale = source.transform.localScale;
 			if (parent != null) copy.transform.parent = parent;
 			copy.transform.localPosition = source.transform.localPosition;
