@@ -11,7 +11,7 @@ namespace UnityEngine
 		public float[] layerCullDistances = new float[32];
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
-		public static Camera main { get { return Engine.all.Where(g => g.tag == "MainCamera" && g.live && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); } }
+		public static Camera main { get { return Engine.Live().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); } }
 	}
 
 	public class AudioClip : Object
@@ -136,7 +136,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static IEnumerable<Collider> Colliders() { return Engine.all.Where(g => g.live && g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled); }
+		static IEnumerable<Collider> Colliders() { return Engine.Live().SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled); }
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{

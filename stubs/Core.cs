@@ -132,7 +132,7 @@ namespace UnityEngine
 		// Finds an active object by name, as Unity's GameObject.Find does.
 		public static GameObject Find(string name)
 		{
-			return Engine.all.FirstOrDefault(g => g.name == name && g.live && g.activeInHierarchy);
+			return Engine.Live().FirstOrDefault(g => g.name == name);
 		}
 	}
 

@@ -38,7 +38,10 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static IEnumerable<GameObject> Roots() { return all.Where(g => g.transform.parent == null && g.live && g.activeInHierarchy).ToArray(); }
+		// The objects of the scenes that are active, in the order they were made.
+		internal static IEnumerable<GameObject> Live() { return all.Where(g => g.live && g.activeInHierarchy); }
+
+		public static IEnumerable<GameObject> Roots() { return Live().Where(g => g.transform.parent == null).ToArray(); }
 
 		// Presses a key or button for the next frame.
 		public static void Press(string key) { pressed.Add(key); }
@@ -67,7 +70,7 @@ namespace UnityEngine
 			if (nextScene != null) LoadNow();
 			Time.frameCount++;
 			Time.time = Time.frameCount * Time.deltaTime;
-			Behaviour[] list = all.Where(g => g.live && g.activeInHierarchy).SelectMany(g => g.GetComponents<Behaviour>()).ToArray();
+			Behaviour[] list = Live().SelectMany(g => g.GetComponents<Behaviour>()).ToArray();
 			foreach (Behaviour b in list)
 				if (!b.started && b.enabledState && !b.destroyed) { b.started = true; Call(b, "Start", null, false); }
 			Each(list, "FixedUpdate");
@@ -100,7 +103,7 @@ namespace UnityEngine
 			string name = nextScene;
 			nextScene = null;
 			foreach (GameObject g in all.ToArray())
-				if (g.transform.parent == null && !g.persistent && !g.destroyed) DestroyNow(g);
+				if (g.transform.parent == null && !g.persistent) DestroyNow(g);
 			activeScene = name;
 			built.Clear();
 			building = true;
@@ -122,13 +125,14 @@ namespace UnityEngine
 			}
 		}
 
+		// Runs a coroutine to its next yield; it ends with its owner's object.
 		internal static void Step(Routine r)
 		{
+			routines.Remove(r);
 			if (r.owner == null || !r.owner.gameObject.activeInHierarchy) return;
 			bool more;
 			try { more = r.body.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); more = false; }
-			routines.Remove(r);
 			if (!more) return;
 			r.wait = r.body.Current;
 			r.frame = Time.frameCount;
@@ -143,7 +147,6 @@ namespace UnityEngine
 				if (r.frame >= Time.frameCount || r.at > Time.time + 1e-4f) continue;
 				if (r.wait is AsyncOperation op && !op.isDone) continue;
 				Step(r);
-				if (r.owner == null || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
 			}
 		}
 
@@ -202,11 +205,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = Method(target.GetType(), name, hasArg);
 			if (m == null) return false;
-			try
-			{
-				object result = m.Invoke(target, hasArg ? new[] { arg } : null);
-				if (result is IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
-			}
+			try { m.Invoke(target, hasArg ? new[] { arg } : null); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return true;
 		}
