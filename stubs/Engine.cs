@@ -21,7 +21,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		internal static readonly HashSet<string> pressed = new HashSet<string>();
 		internal static bool building;
 		static string nextScene;
@@ -212,11 +212,11 @@ namespace UnityEngine
 
 		static MethodInfo Method(Type type, string name, bool hasArg)
 		{
-			if (methods.TryGetValue((type, name + hasArg), out MethodInfo found)) return found;
+			if (methods.TryGetValue((type, name, hasArg), out MethodInfo found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (hasArg ? 1 : 0));
-			return methods[(type, name + hasArg)] = found;
+			return methods[(type, name, hasArg)] = found;
 		}
 
 		internal static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)
