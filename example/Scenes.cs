@@ -168,7 +168,6 @@ public static class Scenes
 		character.AddComponent<Rigidbody>();
 		character.AddComponent<Collider>().center = new Vector3(0f, 1f, 0f);
 		Add<AIAnimationHandler>(character)._wearablesRef = new Wearables();
-		character.GetComponent<AIAnimationHandler>().obj_Phone.SetActive(false);
 		character.AddComponent<AIHandler>();
 
 		var manager = new GameObject("GameManager").AddComponent<GameManager>();

@@ -47,6 +47,7 @@ public class AIAnimationHandler : MonoBehaviour
 		obj_Headphone.SetActive(_wearablesRef.Headphone);
 		obj_Bag.SetActive(_wearablesRef.Bag);
 		obj_suicideBomb.SetActive(_wearablesRef.SuicideBomb);
+		obj_Phone.SetActive(_wearablesRef.Phone);
 
 		Debug.Log ("GUN::" + _wearablesRef.Gun);
 

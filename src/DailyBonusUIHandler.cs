@@ -9,6 +9,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
     public Image[] _TodayButton;
 	public Text _ClaimBonusTimer;
 	DateTime _today,_NextClaimDay;
+	string _RewardMessage = string.Empty;
 
     public void OnClaimClick()
     {   
@@ -32,7 +33,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
                 TimeSpan diff = _NextClaimDay - DateTime.Now;
                 // Hours excludes whole days. That is enough here because diff stays under 24
                 // hours.
-                _ClaimBonusTimer.text = "Bonus Ends in\n"+diff.Hours.ToString("00") + ":"
+                _ClaimBonusTimer.text = _RewardMessage + "\nBonus Ends in\n"+diff.Hours.ToString("00") + ":"
 							+ diff.Minutes.ToString("00") + ":" + diff.Seconds.ToString("00");	
             }
             else
@@ -87,13 +88,16 @@ public class DailyBonusUIHandler : MonoBehaviour {
 				break;
 				
 			}
-			_ClaimBonusTimer.text = "Congratulations! You got "+ coins.ToString() +" coins for free today.";
+			_ClaimBonusTimer.text = _RewardMessage = "Congratulations! You got "+ coins.ToString() +" coins for free today.";
 			
 		}
     }
 
     private void CheckDailyBonus()
     {
+        // Pays once: a second tap, while the popup closes, finds the bonus already claimed.
+        if (!DailyBonusScript.isDailyBonusAvaliable || DailyBonusScript.i_DailyBonusClaimedState != 0)
+            return;
         int claimCoins = 0;
         int bonusDay = PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount);
 

@@ -309,6 +309,7 @@ public class genericShooter : MonoBehaviour
 			}
 			
 			raycastfire rayScript = rayfirer.GetComponent<raycastfire>();
+			rayScript.inaccuracy = inaccuracy;
 			rayScript.SendMessage("fire", SendMessageOptions.DontRequireReceiver);
 			
 			fireAudioSource.clip = fireSound;

@@ -69,8 +69,12 @@ public class playercontroller : MonoBehaviour {
 
 
 			if(!controller.isGrounded){ 
-				// Fall speed keeps growing while airborne.
+				// Fall speed keeps growing while airborne, and is dropped on landing.
 				moveDirection.y -= gravity * Time.deltaTime ;
+			}
+			else
+			{
+				moveDirection.y = 0;
 			}
 			
 			

@@ -55,8 +55,8 @@ public class MenuTests : GameTest
 		Launch();
 		Assert.NotNull(Find("Day1"));
 		Assert.Null(Find("Day2"));
-		Assert.StartsWith("Bonus Ends in", Text("_ClaimBonusTimer"));
-		Run("click DailyBonus OnClaimClick");
+		Assert.StartsWith("Congratulations! You got 500 coins for free today.\nBonus Ends in", Text("_ClaimBonusTimer"));
+		Run("click DailyBonus OnClaimClick", "click DailyBonus OnClaimClick");
 		Assert.Equal(500, StaticVariables.iTotalCoins);
 		Assert.Contains("SHOW TOAST SUCCESS :: congratulations, 500 Coins Added Successfully", log.ToString());
 		Assert.Equal(1, DailyBonusScript.i_DailyBonusClaimedState);
@@ -92,7 +92,7 @@ public class MenuTests : GameTest
 		Assert.False(shop.obj_StoreUnselected.activeSelf || shop.obj_Cash.activeSelf || shop.obj_Prev.activeSelf);
 		Assert.Equal("Buy", shop.txt_Levels_Buy.text);
 
-		Run("click Store OnButtonClick Cash", "wait 0.2");
+		Run("click Store OnButtonClick Prev", "wait 0.2", "click Store OnButtonClick Cash", "wait 0.2");
 		Assert.True(shop.obj_Cash.activeSelf && shop.obj_CashSelected.activeSelf && shop.obj_Prev.activeSelf);
 		Assert.False(shop.obj_Store.activeSelf || shop.obj_CashUnselected.activeSelf || shop.obj_Next.activeSelf);
 		Assert.Equal("Buy", shop.txt_Cash_1.text);
