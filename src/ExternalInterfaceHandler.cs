@@ -28,9 +28,8 @@ public class ExternalInterfaceHandler: MonoBehaviour
                 Type externalInterface = null;
                 externalInterface = Type.GetType("AndroidExternalInterfaceHandler");
                 mInstance = gameObject.AddComponent<ExternalInterfaceHandler>();
-                // -1 equals SleepTimeout.NeverSleep. It is applied only when the instance is
-                // created.
-                Screen.sleepTimeout = -1;
+                // Applied only when the instance is created.
+                Screen.sleepTimeout = SleepTimeout.NeverSleep;
             }
             return mInstance;
         }

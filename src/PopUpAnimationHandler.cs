@@ -35,9 +35,9 @@ public class PopUpAnimationHandler : MonoBehaviour
 			yield return new WaitForSeconds(0.15f);
 		}
 
-		// Zero means leave the game state unchanged; any other value is applied only after all
+		// None leaves the game state unchanged; any other value is applied only after all
 		// scale-ins have started.
-		if ((int)mState != 0)
+		if (mState != eGameState.None)
 		{
 			StaticVariables.mGameState = mState;
 		}
