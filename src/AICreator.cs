@@ -45,7 +45,7 @@ public class AICreator : MonoBehaviour
 		// The upper bound is excluded, so every prefab can be picked; an empty array makes the
 		// index below throw.
 		int rannd_val= Random.Range (0, GameManager._instance.mg_AICharacters.Length);
-		GameObject tempObj = Instantiate (GameManager._instance.mg_AICharacters [rannd_val], _StPt.transform.position, _StPt.transform.rotation) as GameObject;
+		GameObject tempObj = Instantiate (GameManager._instance.mg_AICharacters [rannd_val], _StPt.transform.position, _StPt.transform.rotation);
 		if (isScalePlayer) {
 			tempObj.transform.localScale = Vector3.one * 1.25f;
 		}

@@ -25,8 +25,6 @@ public class ExternalInterfaceHandler: MonoBehaviour
                 GameObject gameObject = new GameObject();
                 gameObject.name = "ExternalInterfaceHandler";
                 GameObject.DontDestroyOnLoad(gameObject);
-                Type externalInterface = null;
-                externalInterface = Type.GetType("AndroidExternalInterfaceHandler");
                 mInstance = gameObject.AddComponent<ExternalInterfaceHandler>();
                 // Applied only when the instance is created.
                 Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -208,9 +206,7 @@ public class ExternalInterfaceHandler: MonoBehaviour
 
     public virtual string getStringForBuyButtons(int buttonId)
     {
-        string _str = "Buy";
-
-        return _str;
+        return "Buy";
     }
 
     public virtual string getStringForPopUps(eBUTTON_CALL_STATE buttonId)

@@ -255,7 +255,6 @@ public class UpgradesHandler : MonoBehaviour {
 		_stPt = _edPt;
 		
 		float rotX = diff.x * Mathf.Deg2Rad * 0.5f;
-		float rotY = diff.y * Mathf.Deg2Rad * 0.5f;
 		
 		// Only the horizontal movement spins the model. Half a degree per pixel is converted to
 		// radians for RotateAround.
@@ -358,7 +357,6 @@ public class UpgradesHandler : MonoBehaviour {
 		
 		_c[iSelectedGun-1] = '1';
 		
-		StaticVariables.strUnlockedGun = string.Empty;
 		StaticVariables.strUnlockedGun = new string(_c);
 	}
 	/// <summary>

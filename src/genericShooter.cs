@@ -194,7 +194,7 @@ public class genericShooter : MonoBehaviour
 		
 		// With an empty clip and no reserve, Fire1 only plays the empty sound. Otherwise the
 		// reload waits until the bullet camera is done and no free bullet is active.
-		if ( currentammo == 0 || (currentammo <= 0) ) {
+		if ( currentammo <= 0 ) {
 			
 			if(ammo <= 0)
 			{
@@ -331,13 +331,10 @@ public class genericShooter : MonoBehaviour
 
 		if(!GetComponent<Animation>().isPlaying && canreload)
 		{
-			float tempAudioTime = audioTime;
-			float tempAudioLength = GetComponent<Animation>()[reloadAnim.name].length;
-			
-			
+
 			// AnimationTime offsets both waits below. With it at 0 and a 2 s reload clip,
 			// reloading lasts 2 s and the clip shell is hidden for 1 s.
-			float AnimationTime = tempAudioLength * frame;
+			float AnimationTime = GetComponent<Animation>()[reloadAnim.name].length * frame;
 			
 			StartCoroutine(setreload( GetComponent<Animation>()[reloadAnim.name].length - AnimationTime));
 			StartCoroutine(deactivateShell(GetComponent<Animation>()[reloadAnim.name].length*0.5f - AnimationTime));
@@ -345,7 +342,7 @@ public class genericShooter : MonoBehaviour
 			myAudioSource.clip = reloadSound;
 			myAudioSource.loop = false;
 			myAudioSource.volume = 1;
-			myAudioSource.time=tempAudioTime;
+			myAudioSource.time=audioTime;
 			myAudioSource.Play();
 			
 			GetComponent<Animation>()[reloadAnim.name].time=AnimationTime;
@@ -379,7 +376,7 @@ public class genericShooter : MonoBehaviour
 
 	IEnumerator ejectshell(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
-		GameObject shellClone = (GameObject) Instantiate(shell, shellPos.transform.position, shellPos.transform.rotation);
+		GameObject shellClone = Instantiate(shell, shellPos.transform.position, shellPos.transform.rotation);
 		shellClone.GetComponent<Rigidbody>().AddRelativeForce(20f, 80f, 0f);
 		shellClone.GetComponent<Rigidbody>().AddRelativeTorque(35f, 45f, 0f);
 	}
@@ -409,7 +406,7 @@ public class genericShooter : MonoBehaviour
 		
 		// The bullet starts parented next to the gun at speed 1.2. SetToMoveCamera detaches it
 		// after 1 s and raises the speed to 35.
-		GameObject bullet = Instantiate(Bullet, BulletPosition.position, Quaternion.identity) as GameObject;
+		GameObject bullet = Instantiate(Bullet, BulletPosition.position, Quaternion.identity);
 		bullet.GetComponent<BulletControl>()._posToMove = posToMove;
 		bullet.transform.parent = BulletPosition.transform.parent;
 		bullet.GetComponent<BulletControl>().isMoveBullet = true;

@@ -65,8 +65,6 @@ public class playercontroller : MonoBehaviour {
 		{
 			animator.SetBool("grounded", controller.isGrounded);
 			
-			Vector3 horizontalMove = movement;
-
 
 			if(!controller.isGrounded){ 
 				// Fall speed keeps growing while airborne, and is dropped on landing.
@@ -78,8 +76,8 @@ public class playercontroller : MonoBehaviour {
 			}
 			
 			
-			moveDirection.z = horizontalMove.z;
-			moveDirection.x = horizontalMove.x;
+			moveDirection.z = movement.z;
+			moveDirection.x = movement.x;
 
 			
 			if(controller.enabled)
