@@ -43,9 +43,3 @@ namespace UnityEngine.EventSystems
 		void OnPointerUp(PointerEventData eventData);
 	}
 }
-
-namespace UnityEngine.Advertisements
-{
-	// Only the namespace is used.
-	public static class Advertisement { }
-}
