@@ -56,7 +56,7 @@ public class LevelDataUI : MonoBehaviour
 		Debug.Log ("BUTTON");
 		if (isLocked) {
 			MenuHandler.Instance.OnButtonClick ("UnlockLevels");
-		} else if(!isLocked) {
+		} else {
 		 
 			// Must run before iCurrentLevel is overwritten, so it receives the previously chosen
 			// level.

@@ -175,12 +175,9 @@ public class UpgradesHandler : MonoBehaviour {
 			}
 			else
 			{
-					{
-					obj_Buy.SetActive (true);
-					Setgunprice ();
-					txt_Cost.text = string.Empty + Gunprice;
-					
-				}
+				obj_Buy.SetActive (true);
+				Setgunprice ();
+				txt_Cost.text = string.Empty + Gunprice;
 			}
 		}
 		
